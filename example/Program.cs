@@ -18,9 +18,9 @@ public class Program
         Screen.width = 800;
         Screen.height = 600;
         GameObject icon = new GameObject();
-        icon.AddComponent<BitForm>().SingleWindow.size = new Vector2(100, 50);
+        BitWindow window = icon.AddComponent<BitForm>().SingleWindow;
+        window.size = new Vector2(100, 50);
         CSDragIconController controller = icon.AddComponent<CSDragIconController>();
-        BitWindow window = ((BitForm)icon.GetComponent(typeof(BitForm))).SingleWindow;
 
         Input.mousePosition = new Vector3(790, 590, 0);
         controller.InitByMousePosition();
