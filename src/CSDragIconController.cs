@@ -25,8 +25,8 @@ public class CSDragIconController : CSToolTipController
 		{
 			if (Input.touchCount > 0)
 			{
-				float x = (float)Input.GetTouch(0).position.x;
-				float y = (float)Input.GetTouch(0).position.y;
+				float x = Input.GetTouch(0).position.x;
+				float y = Input.GetTouch(0).position.y;
 				// Unity's input y grows upward, so Screen.height - y gives a top-down y; with no
 				// active touch the window stays where it was.
 				mainwindow.ForceSetPosition(x, Screen.height - y);
@@ -35,8 +35,8 @@ public class CSDragIconController : CSToolTipController
 		}
 		else
 		{
-			float x = (float)Input.mousePosition.x;
-			float y = (float)Input.mousePosition.y;
+			float x = Input.mousePosition.x;
+			float y = Input.mousePosition.y;
 			mainwindow.ForceSetPosition(x, Screen.height - y);
 			this.CheckLocation();
 		}	

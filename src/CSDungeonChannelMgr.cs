@@ -73,10 +73,10 @@ public class CSDungeonChannelMgr
         // Channel IDs are passed to StructSort as the key, and the sorted order becomes the row
         // order of the listing, starting at page 1.
         StructSort sortStruct = new StructSort();
-        IDictionaryEnumerator IDE = (IDictionaryEnumerator)_dic_ChannelInfoDic_Dun.GetEnumerator();
+        IDictionaryEnumerator IDE = _dic_ChannelInfoDic_Dun.GetEnumerator();
         while (IDE.MoveNext())
         {
-            DunChannelInfo DCI = ((DunChannelInfo)IDE.Value);
+            DunChannelInfo DCI = (DunChannelInfo)IDE.Value;
             sortStruct.AddData(DCI.channelID, DCI.channelID, 0, 0, 0); 
         }
         sortStruct.Sort(true, true, true, false);

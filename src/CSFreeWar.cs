@@ -58,7 +58,7 @@ public class CSFreeWar
         long globalfreewarvalue_active;
         SGShared.PlayerData.GlobalInfo.Instance.GetData(20016L, out globalfreewarvalue_active);
         long playerfreewarvalue_ready;
-        CSPlayer.Instance.GetPlayerInfo((long)0).GetPlayerNormalData(21039L, out playerfreewarvalue_ready);
+        CSPlayer.Instance.GetPlayerInfo(0).GetPlayerNormalData(21039L, out playerfreewarvalue_ready);
         
         if(isidle)
         {
@@ -246,13 +246,13 @@ public class CSFreeWar
             FreeWarOneUserInfo info = new FreeWarOneUserInfo();
             info.number = inputBuffer.ReadVarint64();
             info.aid = inputBuffer.ReadVarint32();
-            info.gainpoint = (int)inputBuffer.ReadVarint32();
-            info.wincount = (int)inputBuffer.ReadVarint32();
-            info.losecount = (int)inputBuffer.ReadVarint32();
-            info.order = (int)inputBuffer.ReadVarint32();
-            info.level = (int)inputBuffer.ReadVarint32();
+            info.gainpoint = inputBuffer.ReadVarint32();
+            info.wincount = inputBuffer.ReadVarint32();
+            info.losecount = inputBuffer.ReadVarint32();
+            info.order = inputBuffer.ReadVarint32();
+            info.level = inputBuffer.ReadVarint32();
             info.guildEID = inputBuffer.ReadVarint64();
-            info.countryid = (int)inputBuffer.ReadVarint32();
+            info.countryid = inputBuffer.ReadVarint32();
 
             // Rows for a number not yet known from ParseFreeWarBasicInfo are dropped, so basic
             // info must arrive first.
@@ -281,14 +281,14 @@ public class CSFreeWar
             // startTime and name. All numbers are read as 64-bit varints and narrowed to int where
             // the field is an int.
             info.order = (int)inputBuffer.ReadVarint64();
-            info.aid = (long)inputBuffer.ReadVarint64();
-            info.serverID = (long)inputBuffer.ReadVarint64();
+            info.aid = inputBuffer.ReadVarint64();
+            info.serverID = inputBuffer.ReadVarint64();
             info.wincount = (int)inputBuffer.ReadVarint64();
             info.losecount = (int)inputBuffer.ReadVarint64();
             info.gainpoint = (int)inputBuffer.ReadVarint64();
-            info.number = (long)inputBuffer.ReadVarint64();
+            info.number = inputBuffer.ReadVarint64();
             long number = info.number;
-            long startTime = (long)inputBuffer.ReadVarint64();
+            long startTime = inputBuffer.ReadVarint64();
             info.name = inputBuffer.ReadUnicodeString();
 
             // The shared table creates its own entry from each row's number and start time, so it
