@@ -173,7 +173,7 @@ public class CSDungeonChannelMgr
     //! 그 룸에 있는 인원 정보 
     public void UpdateDunUserList(List<VarDataPair> DataList, long firstValue)
     {
-        DunChannelInfo info = new DunChannelInfo();
+        DunChannelInfo info;
         // firstValue is the channel ID. A found room has its member list replaced whole, and a
         // list for an unknown room is dropped.
         if ( Instance.FindChannelInfo_Dun(firstValue, out info) )

@@ -287,23 +287,22 @@ public class CSFreeWar
             info.losecount = (int)inputBuffer.ReadVarint64();
             info.gainpoint = (int)inputBuffer.ReadVarint64();
             info.number = inputBuffer.ReadVarint64();
-            long number = info.number;
             long startTime = inputBuffer.ReadVarint64();
             info.name = inputBuffer.ReadUnicodeString();
 
             // The shared table creates its own entry from each row's number and start time, so it
             // needs no basic-info packet. Rows sharing a number overwrite the start time with the
             // last one read.
-            if (!m_shareFreeWarBasicInfoDic.ContainsKey(number))
+            if (!m_shareFreeWarBasicInfoDic.ContainsKey(info.number))
             {
-                m_shareFreeWarBasicInfoDic.Add(number, new FreeWarBasicInfo(number, startTime));
+                m_shareFreeWarBasicInfoDic.Add(info.number, new FreeWarBasicInfo(info.number, startTime));
             }
             else
             {
-                m_shareFreeWarBasicInfoDic[number].UpdateValiable(number, startTime);
+                m_shareFreeWarBasicInfoDic[info.number].UpdateValiable(info.number, startTime);
             }
             // This always finds the entry added or updated just above.
-            FreeWarBasicInfo basicInfo = GetShareFreeWarBasicInfo(number);
+            FreeWarBasicInfo basicInfo = GetShareFreeWarBasicInfo(info.number);
             if (basicInfo != null)
             {
                 basicInfo.AddFreeWarOneUserInfo(info);
